@@ -1,0 +1,11 @@
+namespace SMSConfigurator
+{
+    /// <summary>
+    /// Links one recipient to one recipient group.
+    /// </summary>
+    public class EventUsers
+    {
+        public RecipientGroupData RecipientGroup;
+        public RecipientData RecipientData;
+    }
+}

@@ -1,0 +1,10 @@
+namespace SMSConfigurator
+{
+    /// <summary>
+    /// One recipient group (RecipientGroupsTbl).
+    /// </summary>
+    public class RecipientGroupData
+    {
+        public int ID;
+    }
+}
