@@ -9,6 +9,7 @@ namespace SMSConfigurator
         static void Main()
         {
             Application.EnableVisualStyles();
+            Application.Run(new MainForm());
         }
     }
 }

@@ -6,5 +6,6 @@ namespace SMSConfigurator
     public class RecipientGroupData
     {
         public int ID;
+        public string Name;
     }
 }

@@ -4,3 +4,7 @@ CREATE TABLE SimpleSMSList (ID INTEGER PRIMARY KEY, userID INTEGER, usSenderPhon
 CREATE TABLE SimpleSMSStates (recordID INTEGER, usComputerName TEXT, smsDeliveryMethod INTEGER, smsMsgRef INTEGER, smsDeliveryStatus TEXT, smsDeliveryTimestamp DATETIME, smsState INTEGER, smsTimestamp DATETIME);
 CREATE TABLE UserAccountsTbl (ID INTEGER PRIMARY KEY, usEmail TEXT);
 CREATE TABLE ReceivedSMSList (ID INTEGER PRIMARY KEY, recSenderPhoneNumber TEXT, recSendTimeStamp DATETIME, smsDeliveryMethod INTEGER, recSMSText TEXT);
+CREATE TABLE RecipientsTbl (ID INTEGER PRIMARY KEY, Name TEXT, Surname TEXT, PhoneNumber TEXT, Email TEXT, DeliveryMethod INTEGER);
+CREATE TABLE RecipientGroupsTbl (ID INTEGER PRIMARY KEY, Name TEXT);
+CREATE TABLE EventUsersTbl (ID INTEGER PRIMARY KEY, GroupID INTEGER, RecipientID INTEGER);
+CREATE TABLE SortingTbl (ID INTEGER PRIMARY KEY, Name TEXT, Definition TEXT);

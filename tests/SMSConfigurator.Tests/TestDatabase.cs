@@ -15,9 +15,9 @@ namespace SMSConfigurator.Tests
     {
         public static string BaseDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
-        public static OleDbConnection Create(string inserts)
+        public static OleDbConnection Create(string inserts, string path = null)
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+            path = path ?? Path.GetTempFileName();
             File.WriteAllBytes(path, new byte[0]);
             OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path);
             connection.Open();
