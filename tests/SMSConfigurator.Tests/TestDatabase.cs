@@ -13,15 +13,13 @@ namespace SMSConfigurator.Tests
     /// </summary>
     static class TestDatabase
     {
-        public static string BaseDirectory = AppDomain.CurrentDomain.BaseDirectory;
-
         public static OleDbConnection Create(string inserts, string path = null)
         {
             path = path ?? Path.GetTempFileName();
             File.WriteAllBytes(path, new byte[0]);
             OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path);
             connection.Open();
-            new OleDbCommand(File.ReadAllText(Path.Combine(BaseDirectory, "Database", "schema.sql")) + inserts, connection).ExecuteReader();
+            new OleDbCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "schema.sql")) + inserts, connection).ExecuteReader();
             connection.Close();
             return connection;
         }
