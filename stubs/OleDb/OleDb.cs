@@ -3,7 +3,6 @@
 // These classes hold only the members the program calls and hand the work to SQLite through
 // Mono.Data.Sqlite. The connection string's Data Source names the SQLite file; Provider is
 // ignored. A missing file and every SQLite error come out as OleDbException.
-using System;
 using System.Runtime.InteropServices;
 using Mono.Data.Sqlite;
 
