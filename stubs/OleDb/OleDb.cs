@@ -3,6 +3,8 @@
 // These classes hold only the members the program calls and hand the work to SQLite through
 // Mono.Data.Sqlite. The connection string's Data Source names the SQLite file; Provider is
 // ignored. A missing file and every SQLite error come out as OleDbException.
+extern alias systemdata;
+
 using System.Runtime.InteropServices;
 using Mono.Data.Sqlite;
 
@@ -21,16 +23,9 @@ namespace System.Data.OleDb
 
         public OleDbConnection(string connectionString)
         {
-            string dataSource = "";
-            foreach (string part in connectionString.Split(';'))
-            {
-                string[] pair = part.Split(new char[] { '=' }, 2);
-                if (pair.Length == 2 && pair[0].Trim().Equals("Data Source", StringComparison.OrdinalIgnoreCase))
-                {
-                    dataSource = pair[1].Trim();
-                }
-            }
-            connection = new SqliteConnection("Data Source=" + dataSource + ";FailIfMissing=True");
+            systemdata::System.Data.Common.DbConnectionStringBuilder builder = new systemdata::System.Data.Common.DbConnectionStringBuilder();
+            builder.ConnectionString = connectionString;
+            connection = new SqliteConnection("Data Source=" + builder["Data Source"] + ";FailIfMissing=True");
         }
 
         public void Open()
