@@ -111,7 +111,7 @@ namespace SMSConfigurator
                         // Otherwise the stored delivery status is shown.
                         if (reader.GetInt32(reader.GetOrdinal("smsMsgRef")) > -1)
                         {
-                            dataSMS.Result = reader.GetString(reader.GetOrdinal("smsDeliveryStatus"));
+                            dataSMS.Result = reader.GetValue(reader.GetOrdinal("smsDeliveryStatus")).ToString();
                         }
                         else
                         {
@@ -186,7 +186,7 @@ namespace SMSConfigurator
                         dataSMS.Name = getRecipientName(dataSMS.PhoneNumber);
                         if (reader.GetInt32(reader.GetOrdinal("smsMsgRef")) > -1)
                         {
-                            dataSMS.Result = reader.GetString(reader.GetOrdinal("smsDeliveryStatus"));
+                            dataSMS.Result = reader.GetValue(reader.GetOrdinal("smsDeliveryStatus")).ToString();
                         }
                         else
                         {

@@ -18,12 +18,14 @@ namespace SMSConfigurator.Tests
             "INSERT INTO GroupSMSStates VALUES (1, '0911', 1, -1, '', '2026-12-01 10:05:00', 1, '2026-12-01 10:00:00');" +
             "INSERT INTO GroupSMSStates VALUES (1, 'jan@example.com', 2, 0, '', '2026-12-01 10:05:00', 0, '2026-12-01 10:00:00');" +
             "INSERT INTO GroupSMSStates VALUES (1, 'eva@example.com', 2, 0, '', '2026-12-01 10:05:00', 1, '2026-12-01 10:00:00');" +
+            "INSERT INTO GroupSMSStates VALUES (1, '0912', 1, 6, NULL, NULL, 0, '2026-12-01 10:00:00');" +
             "INSERT INTO UserAccountsTbl VALUES (1, 'admin@example.com');" +
             "INSERT INTO SimpleSMSList VALUES (1, 1, '09051234', '', 'Ahoj');" +
             "INSERT INTO SimpleSMSList VALUES (2, 1, '', 'eva@example.com', 'Mail');" +
             "INSERT INTO SimpleSMSStates VALUES (1, 'PC', 1, 7, 'Doručená', '2026-12-02 09:00:00', 0, '2026-12-02 08:00:00');" +
             "INSERT INTO SimpleSMSStates VALUES (2, 'PC', 2, 0, '', '2026-12-02 09:00:00', 0, '2026-12-02 08:00:00');" +
             "INSERT INTO SimpleSMSStates VALUES (2, 'PC', 2, 0, '', '2026-12-02 09:00:00', 1, '2026-12-02 08:00:00');" +
+            "INSERT INTO SimpleSMSStates VALUES (1, 'PC', 1, 8, NULL, NULL, 0, '2026-12-02 08:00:00');" +
             "INSERT INTO ReceivedSMSList VALUES (3, '0907', '2026-12-03 08:00:00', 1, 'Stav: OK');" +
             "INSERT INTO ReceivedSMSList VALUES (1, '0908', '2026-12-03 08:00:00', 1, 'Ďakujem');" +
             "INSERT INTO ReceivedSMSList VALUES (2, '0909', '2026-12-03 08:00:00', 1, 'Stav: zlý');";
@@ -67,7 +69,8 @@ namespace SMSConfigurator.Tests
                 "1|Ján Novák|SMS|09051234|" + sms + "|Doručená",
                 "2||SMS|0911|" + sms + "|Vyskytla sa chyba počas odosielania SMS",
                 "3|jan@example.com|E-mail|jan@example.com|" + email + "|Success",
-                "4|eva@example.com|E-mail|eva@example.com|" + email + "|Error" },
+                "4|eva@example.com|E-mail|eva@example.com|" + email + "|Error",
+                "5||SMS|0912||" },
                 Rows(Load(TestDatabase.Create(Messages), "Node_event_SMS")));
         }
 
@@ -78,7 +81,8 @@ namespace SMSConfigurator.Tests
             Assert.Equal(new[] {
                 "1|Ján Novák|SMS|09051234|" + sms + "|Doručená",
                 "2|admin@example.com|E-mail|eva@example.com|" + email + "|Successfull",
-                "3|admin@example.com|E-mail|eva@example.com|" + email + "|Error!" },
+                "3|admin@example.com|E-mail|eva@example.com|" + email + "|Error!",
+                "4|Ján Novák|SMS|09051234||" },
                 Rows(Load(TestDatabase.Create(Messages), "Node_user_SMS")));
         }
 
