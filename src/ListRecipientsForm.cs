@@ -90,8 +90,6 @@ namespace SMSConfigurator
 		{
 			try
 			{
-				int i = 0;
-
 				foreach (ListViewItem item in listView1.Items)
 				{
 					if (item.Checked)
@@ -111,8 +109,6 @@ namespace SMSConfigurator
 							}
 						}
 					}
-
-					i++;
 				}
 			}
 			catch(Exception ex)
