@@ -21,9 +21,7 @@ namespace SMSConfigurator
 			System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			if (config.AppSettings.Settings.Count > 0)
 			{
-				Hashtable languages = null;
-
-				languages = new Hashtable();
+				Hashtable languages = new Hashtable();
 				languages.Add("Slovak", new System.Globalization.CultureInfo("sk"));
 				languages.Add("English", new System.Globalization.CultureInfo("en"));
 

@@ -23,8 +23,7 @@ namespace SMSConfigurator
             Configuration config = ConfigurationManager.OpenExeConfiguration(Assembly.GetExecutingAssembly().Location);
             if (config.AppSettings.Settings.Count > 0)
             {
-                Hashtable cultureTable = null;
-                cultureTable = new Hashtable();
+                Hashtable cultureTable = new Hashtable();
                 cultureTable.Add("Slovak", new CultureInfo("sk"));
                 cultureTable.Add("English", new CultureInfo("en"));
 
