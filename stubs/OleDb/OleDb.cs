@@ -109,11 +109,6 @@ namespace System.Data.OleDb
             return reader.GetInt32(ordinal);
         }
 
-        public string GetString(int ordinal)
-        {
-            return reader.GetString(ordinal);
-        }
-
         public object GetValue(int ordinal)
         {
             return reader.GetValue(ordinal);
